@@ -613,7 +613,7 @@ namespace GOBFlashUI.Controller
                     UpdateStatus(Status.EndFlashingRadio);
                     _xcmp.DataTransfer.SendXcmpDataBroadcast(DataSessionState.DataBroadcast, sessionID,
                                GobFlashMessageType.FlashEnd, RadioInfoController.Instance.GetGobAddress(_radio.SysmapArray),
-                               Motorola.Util.ReverseBytes(BitConverter.GetBytes((uint)(_appType == AppType.Motorola?StartVectorAddress.GOBMotorolaApp:StartVectorAddress.GOBThirdPartyApp))));
+                               Motorola.Util.ReverseBytes(BitConverter.GetBytes((uint)(_appType == AppType.GobBootLoader?StartVectorAddress.GOBMotorolaApp:StartVectorAddress.GOBThirdPartyApp))));
                 }
             }
             catch (Exception)
@@ -801,7 +801,7 @@ namespace GOBFlashUI.Controller
                 if ((_nextAction != Status.FlashFail && 
                     (_nextAction != Status.CheckingBeginAddress) &&
                     (_nextAction != Status.FlashingRadio)) ||
-                    ((_nextAction == Status.CheckingBeginAddress) && (_appType == AppType.Motorola) && (_activeBeginAddress == StartVectorAddress.GOBMotorolaApp)) ||
+                    ((_nextAction == Status.CheckingBeginAddress) && (_appType == AppType.GobBootLoader) && (_activeBeginAddress == StartVectorAddress.GOBMotorolaApp)) ||
                     ((_nextAction == Status.CheckingBeginAddress) && (_appType == AppType.ThirdPart) &&(_activeBeginAddress == StartVectorAddress.GOBThirdPartyApp)))
                 {
                     UpdateStatus(Status.ResetingRadio);
@@ -839,7 +839,7 @@ namespace GOBFlashUI.Controller
                     // without a reset. Otherwise the boot vector is switched first, and
                     // ProcessDataSessionEndReply then resets the board for this case.
                     if (((_activeBeginAddress == StartVectorAddress.GOBMotorolaApp) && (_appType == AppType.ThirdPart)) ||
-                        ((_activeBeginAddress == StartVectorAddress.GOBThirdPartyApp) && (_appType == AppType.Motorola)))
+                        ((_activeBeginAddress == StartVectorAddress.GOBThirdPartyApp) && (_appType == AppType.GobBootLoader)))
                     {
                         _xcmp.DataTransfer.SendXcmpDataRequest(DataTransferFunction.StopDataSession,
                             DataProtocol.HexFile, msg.SessionID,

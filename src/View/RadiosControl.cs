@@ -105,7 +105,7 @@ namespace GobFlashUI.View
 
                 // Items start with nocheck true. So the first selection of a radio already in the
                 // bootloader skips the check once, and later selections of it run the check.
-                if (m_selectedRadio.nocheck==true && m_selectedRadio.radio.GOBActiveApp == GobFunction.FUNC_BOOTLOADER)
+                if (m_selectedRadio.nocheck==true && m_selectedRadio.radio.GOBActiveApp == StartVectorAddress.GOBMotorolaApp)
                 {
                     m_selectedRadio.nocheck = false;
                 }
@@ -249,12 +249,12 @@ namespace GobFlashUI.View
                         UpdateRadioListView(m_selectedRadio);
                     }
 
-                    if (radio.GOBActiveApp == GobFunction.FUNC_BOOTLOADER)
+                    if (radio.GOBActiveApp == StartVectorAddress.GOBMotorolaApp)
                     {
                         return true;
                     }
 
-                    if (radio.GOBActiveApp == GobFunction.FUNC_APP)
+                    if (radio.GOBActiveApp == StartVectorAddress.GOBThirdPartyApp)
                     {
                         return false;
                     }
@@ -345,7 +345,7 @@ namespace GobFlashUI.View
             {
                 if (m_selectedRadio != null)
                 {
-                    if (m_selectedRadio.radio.GOBActiveApp != GobFunction.FUNC_BOOTLOADER)
+                    if (m_selectedRadio.radio.GOBActiveApp != StartVectorAddress.GOBMotorolaApp)
                     {
                         // The flag is set before the thread starts, so a selection change
                         // meanwhile cannot start a second operation.
@@ -376,7 +376,7 @@ namespace GobFlashUI.View
                                     // Force is retried only while the radio still reports
                                     // FUNC_APP, up to m_retry_limit_force extra times. With a
                                     // limit of 2, that is three force attempts in all.
-                                    if ((!bwaitRadioUpdate) && (m_selectedRadio.radio.GOBActiveApp == GobFunction.FUNC_APP)
+                                    if ((!bwaitRadioUpdate) && (m_selectedRadio.radio.GOBActiveApp == StartVectorAddress.GOBThirdPartyApp)
                                         && (this.m_retry_force <m_retry_limit_force))
                                     {
                                         this.m_retry_force++;
@@ -386,7 +386,7 @@ namespace GobFlashUI.View
                                     {
                                         this.m_retry_force = 0;
 
-                                        if (m_selectedRadio.radio.GOBActiveApp != GobFunction.FUNC_BOOTLOADER)
+                                        if (m_selectedRadio.radio.GOBActiveApp != StartVectorAddress.GOBMotorolaApp)
                                         {
                                             if (OnCheckBootloaderPanelVisible != null)
                                             {
@@ -395,7 +395,7 @@ namespace GobFlashUI.View
                                                 // non-bootloader state gets the connection failure
                                                 // message.
                                                 OnCheckBootloaderPanelVisible(true,
-                                                    m_selectedRadio.radio.GOBActiveApp != GobFunction.FUNC_APP ? Resources.CONNECTION_FAILURE : Resources.THIRD_PARTY_APP_FAILURE, false);
+                                                    m_selectedRadio.radio.GOBActiveApp != StartVectorAddress.GOBThirdPartyApp ? Resources.CONNECTION_FAILURE : Resources.THIRD_PARTY_APP_FAILURE, false);
 
                                                 Utils.beepDone();
                                             }
@@ -492,7 +492,7 @@ namespace GobFlashUI.View
             {
                 if (m_selectedRadio != null)
                 {
-                    if (m_selectedRadio.radio.GOBActiveApp != GobFunction.FUNC_BOOTLOADER)
+                    if (m_selectedRadio.radio.GOBActiveApp != StartVectorAddress.GOBMotorolaApp)
                     {
                         this.ForceBootModeRadio();
                         return;
@@ -527,7 +527,7 @@ namespace GobFlashUI.View
                                 // A failed poll or a changed state falls back to forcing.
                                 // BeginInvoke inside ForceBootModeRadio lets it start after the
                                 // flag below is cleared.
-                                if (!bwaitRadioUpdate || (m_selectedRadio.radio.GOBActiveApp != GobFunction.FUNC_BOOTLOADER))
+                                if (!bwaitRadioUpdate || (m_selectedRadio.radio.GOBActiveApp != StartVectorAddress.GOBMotorolaApp))
                                 {
                                     ForceBootModeRadio();
                                 }

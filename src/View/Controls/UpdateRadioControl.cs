@@ -151,7 +151,7 @@ namespace GobFlashUI.View.Controls
                     this.lblSuccess.Visible = true;
                     // m_typeApp stays Bootloader during the first stage too, so this label also
                     // appears briefly after that stage until the screen is reset.
-                    if (this.m_typeApp == AppType.Bootloader)
+                    if (this.m_typeApp == AppType.GobBootLoader)
                     {
                         this.lblFeatureTest.Visible = true;
                         this.lblFeatureTest.Left = (base.ClientSize.Width - this.lblFeatureTest.Width) / 2;
@@ -388,10 +388,10 @@ namespace GobFlashUI.View.Controls
                     this.m_radio = radio;
                     this.m_typeApp = type;
                     // These keep the caller's original arguments, including the whole comma list
-                    // and AppType.Bootloader, so the second stage can be started again from
+                    // and AppType.GobBootLoader, so the second stage can be started again from
                     // EndFlashingRadio.
                     this.m_filePath = filePath;
-                    if (type == AppType.Bootloader)
+                    if (type == AppType.GobBootLoader)
                     {
                         this.lbfwUpdate.Text = Resources.FIRMWARE_UPDATE_BOOTLOADER;
                         // Only the first pass of a bootloader update asks for confirmation. The
