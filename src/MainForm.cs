@@ -20,6 +20,8 @@ namespace GobFlashUI
             this.ClientSize = new Size(556, 382);
             this.FormBorderStyle = FormBorderStyle.FixedSingle;
             this.MaximizeBox = false;
+            // The first screen's colour, for the screens that take theirs from the form.
+            this.BackColor = Color.FromArgb(241, 241, 241);
             this.StartPosition = FormStartPosition.CenterScreen;
             this.Load += new EventHandler(this.MainForm_Load);
             this.FormClosing += new FormClosingEventHandler(this.MainForm_FormClosing);

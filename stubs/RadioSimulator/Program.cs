@@ -18,6 +18,10 @@ namespace RadioSimulator
         private const ushort radio_address = 0x0001;
         private const ushort gob_address = 0x0010;
         private const byte factory_test_result = 0x10;
+        /// <summary>
+        /// A radio takes a while to gather its details from the board.
+        /// </summary>
+        private const int radio_info_time_ms = 300;
 
         private static readonly object _lock = new object();
 
@@ -100,8 +104,12 @@ namespace RadioSimulator
             {
                 try
                 {
+                    var opcode = (XnlOpcode)frame.ReadByte();
+                    if (opcode == XnlOpcode.RadioInfoRequest)
+                        Thread.Sleep(radio_info_time_ms);
+
                     lock (_lock)
-                        Handle(connection, (XnlOpcode)frame.ReadByte(), frame);
+                        Handle(connection, opcode, frame);
                 }
                 catch (Exception e)
                 {
@@ -223,8 +231,9 @@ namespace RadioSimulator
                     break;
 
                 case GobFlashMessageType.FlashEnd:
-                    Console.WriteLine("Flash end: {0} records in the slot of {1}", _records,
-                        _running == StartVectorAddress.GOBMotorolaApp ? StartVectorAddress.GOBThirdPartyApp : StartVectorAddress.GOBMotorolaApp);
+                    if (_records > 0)
+                        Console.WriteLine("Flash end: {0} records in the slot of {1}", _records,
+                            _running == StartVectorAddress.GOBMotorolaApp ? StartVectorAddress.GOBThirdPartyApp : StartVectorAddress.GOBMotorolaApp);
                     _startVector = (StartVectorAddress)(uint)(payload[1] << 24 | payload[2] << 16 | payload[3] << 8 | payload[4]);
                     Console.WriteLine("Start vector: {0}", _startVector);
                     Broadcast(connection, GobFlashMessageType.TransferSuccess, (byte)GobFailureMessageType.FlashEnd);
