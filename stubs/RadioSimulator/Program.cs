@@ -192,12 +192,12 @@ namespace RadioSimulator
 
             if (ok && function == DataTransferFunction.StartDataSession)
             {
+                CloseSession();
                 _lastSession = (byte)(_lastSession % 255 + 1);
                 session = _session = _lastSession;
-                _records = 0;
             }
             else if (ok && function == DataTransferFunction.StopDataSession && session == _session)
-                _session = 0;
+                CloseSession();
             else if (ok && function == DataTransferFunction.SingleDataUnit)
                 ok = data[0] == (byte)SelfTestType.GobAccelerometerVibrationCheck ? _accelPasses : _serialFlashPasses;
 
@@ -231,9 +231,6 @@ namespace RadioSimulator
                     break;
 
                 case GobFlashMessageType.FlashEnd:
-                    if (_records > 0)
-                        Console.WriteLine("Flash end: {0} records in the slot of {1}", _records,
-                            _running == StartVectorAddress.GOBMotorolaApp ? StartVectorAddress.GOBThirdPartyApp : StartVectorAddress.GOBMotorolaApp);
                     _startVector = (StartVectorAddress)(uint)(payload[1] << 24 | payload[2] << 16 | payload[3] << 8 | payload[4]);
                     Console.WriteLine("Start vector: {0}", _startVector);
                     Broadcast(connection, GobFlashMessageType.TransferSuccess, (byte)GobFailureMessageType.FlashEnd);
@@ -280,6 +277,18 @@ namespace RadioSimulator
         private static ResultCodes Result(bool ok)
         {
             return ok ? ResultCodes.Ok : ResultCodes.Failure;
+        }
+
+        /// <summary>
+        /// Flash data goes into the slot of the application that is not running.
+        /// </summary>
+        private static void CloseSession()
+        {
+            if (_records > 0)
+                Console.WriteLine("Session {0} closed: {1} records in the slot of {2}", _session, _records,
+                    _running == StartVectorAddress.GOBMotorolaApp ? StartVectorAddress.GOBThirdPartyApp : StartVectorAddress.GOBMotorolaApp);
+            _session = 0;
+            _records = 0;
         }
 
         private static void Restart(string request)
