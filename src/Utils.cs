@@ -1,17 +1,17 @@
 using System;
 using System.Diagnostics;
-using System.Media;
 
 namespace GobFlashUI
 {
     public static class Utils
     {
         /// <summary>
-        /// A short beep when an operation ends.
+        /// A short beep when an operation ends. (SystemSounds would hold a pool thread for good
+        /// under Mono on a machine without a sound card.)
         /// </summary>
         public static void beepDone()
         {
-            SystemSounds.Beep.Play();
+            Console.Beep();
         }
     }
 

@@ -75,7 +75,8 @@ namespace GobFlashUI.Tests
 
         public void Dispose()
         {
-            _process.Kill();
+            if (!_process.HasExited)
+                _process.Kill();
             _process.WaitForExit(5000);
         }
     }

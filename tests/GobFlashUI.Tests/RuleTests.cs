@@ -1,0 +1,132 @@
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Runtime.Serialization;
+using System.Threading;
+using System.Windows.Forms;
+using GobFlashUI.Properties;
+using GobFlashUI.View;
+using GobFlashUI.View.Controls;
+using GOBFlashUI.Controller;
+using Mototrbo.Xcmp.Messages;
+using Xunit;
+
+namespace GobFlashUI.Tests
+{
+    /// <summary>
+    /// The rules, branches and error paths that the jobs rest on.
+    /// </summary>
+    public class RuleTests
+    {
+        [Fact]
+        public void Detect_WhenNoRadioAnswers_SaysSoAndEnablesRefreshAgain()
+        {
+            using (var form = new Form())
+            {
+                var screen = JobTests.ShowRadioScreen(form, "127.0.0.39");
+
+                Assert.Empty(JobTests.RadioList(screen).Items);
+                Assert.True(Wait.Field<Label>(Wait.Field<RadiosControl>(screen, "radiosControl1"), "lblNoRadiosDetected").Visible);
+            }
+        }
+
+        [Fact]
+        public void Select_RadioWithoutBoard_EndsWithTheConnectionFailureMessage()
+        {
+            using (var radio = new Radio("127.0.0.31", "--app", "none"))
+            using (var form = new Form())
+            {
+                var screen = JobTests.ShowRadioScreen(form, radio.Address);
+                var message = Wait.Field<Label>(screen, "lblDetectRadios");
+
+                JobTests.RadioList(screen).Items[0].Selected = true;
+
+                Wait.Until(() => message.Text == Resources.CONNECTION_FAILURE, 30);
+                Assert.True(Wait.Field<Panel>(screen, "pnlDetectingRadios").Visible);
+            }
+        }
+
+        [Theory]
+        [InlineData("127.0.0.32", "R01.06.05", "Reboot: board restarted", StartVectorAddress.GOBMotorolaApp)]
+        [InlineData("127.0.0.33", "R01.06.20", "Shutdown ApplReset: board restarted", StartVectorAddress.GOBMotorolaApp)]
+        [InlineData("127.0.0.34", "R01.05.09", null, StartVectorAddress.GOBThirdPartyApp)]
+        public void ForceBootMode_ResetsTheBoardAsTheRadioFirmwareAllows(string address, string radioFw, string reset, StartVectorAddress running)
+        {
+            using (var radio = new Radio(address, "--app", "thirdparty", "--radio-fw", radioFw))
+            {
+                XcmpController.Instance.ForceBootMode(GobFunction.FUNC_FORCE_BOOT, radio.Info(), new StatusLog().Callback);
+
+                radio.WaitForLine("DevMgmt force boot");
+                Thread.Sleep(1500);
+                Assert.Equal(reset == null ? 0 : 1, radio.Printed("board restarted"));
+                Assert.Equal(reset == null ? 0 : 1, radio.Printed(reset ?? "-"));
+                Assert.Equal(running, radio.Info().GOBActiveApp);
+            }
+        }
+
+        [Theory]
+        [InlineData("bad record", Status.FlashFail)]
+        [InlineData("cancel", Status.FlashCancel)]
+        [InlineData("radio gone", Status.RadioNotDetectedError)]
+        public void Flash_EndsWithoutSwitchingTheBoard(string fault, Status end)
+        {
+            var file = Path.GetTempFileName();
+            var lines = File.ReadAllLines(JobTests.FtaFile);
+            lines[12] = lines[12].Substring(0, lines[12].Length - 2) + "00";
+            File.WriteAllLines(file, fault == "bad record" ? lines : lines.Take(12));
+
+            using (var radio = new Radio("127.0.0.35"))
+            {
+                var info = radio.Info();
+                if (fault == "radio gone")
+                    radio.Dispose();
+                var log = new StatusLog(status => { if (status == Status.FlashingRadio) XcmpController.Instance.FlashContinue(fault != "cancel"); });
+
+                XcmpController.Instance.Flash(info, file, AppType.ThirdPart, log.Callback);
+
+                log.WaitFor(end, 20);
+                Thread.Sleep(500);
+                Assert.Equal(0, radio.Printed("Start vector"));
+                Assert.Equal(0, log.Count(Status.EndFlashingRadio));
+                Assert.Equal(fault == "bad record" ? 1 : 0, log.Count(Status.SendingHEXFile));
+            }
+            File.Delete(file);
+        }
+
+        [Theory]
+        [InlineData("127.0.0.36", new[] { "--app", "thirdparty" }, "Factory tests", true)]
+        [InlineData("127.0.0.37", new[] { "--gob-fw", "R01.09.00", "--serial-flash", "fail" }, "Factory tests", false)]
+        [InlineData("127.0.0.38", new[] { "--accel", "fail" }, "SingleDataUnit", false)]
+        [InlineData("127.0.0.40", new[] { "--gob-fw", "\"\"" }, null, false)]
+        public void FeatureTests_TakeTheBoardsTestPathAndGiveItsVerdict(string address, string[] settings, string path, bool passes)
+        {
+            using (var radio = new Radio(address, settings))
+            using (var form = new Form())
+            {
+                form.Show();
+                var screen = new FeatureTestControl(control => { });
+                form.Controls.Add(screen);
+                var verdict = Wait.Field<Label>(screen, "lblFinalStatus");
+
+                screen.TestRadio(radio.Info());
+
+                Wait.Until(() => verdict.Visible, 20);
+                Assert.Equal(passes ? Resources.FTA_FINAL_STATUS_ALL_RIGHT : Resources.FTA_FINAL_STATUS_FAIL, verdict.Text);
+                Assert.True(path == null ? radio.Printed("Data ") == 0 : radio.Printed(path) > 0);
+            }
+        }
+
+        [Theory]
+        [InlineData("R02.00.01", true)]
+        [InlineData("R02.00.03", false)]
+        [InlineData("B02.00.07", true)]
+        public void UpdateBootloader_IsOfferedOnlyForAnOlderOrOtherBootloader(string board, bool offered)
+        {
+            var compare = typeof(SelectAndReadRadioControl).GetMethod("CheckVersionToUpdate", BindingFlags.NonPublic | BindingFlags.Instance);
+
+            var screen = FormatterServices.GetUninitializedObject(typeof(SelectAndReadRadioControl));
+
+            Assert.Equal(offered, compare.Invoke(screen, new object[] { board, "R02.00.03" }));
+        }
+    }
+}
