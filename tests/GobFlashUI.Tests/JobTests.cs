@@ -38,6 +38,19 @@ namespace GobFlashUI.Tests
             return Wait.Field<ListView>(Wait.Field<RadiosControl>(screen, "radiosControl1"), "lvRadios");
         }
 
+        /// <summary>
+        /// The feature-test screen on a shown window, once its first run has given a verdict.
+        /// </summary>
+        internal static FeatureTestControl RunFeatureTests(Form form, Radio radio)
+        {
+            form.Show();
+            var screen = new FeatureTestControl(control => { });
+            form.Controls.Add(screen);
+            screen.TestRadio(radio.Info());
+            Wait.Until(() => Wait.Field<Label>(screen, "lblFinalStatus").Visible, 20);
+            return screen;
+        }
+
         [Fact]
         public void Start_ShowsTheRadioScreenAndDetectsAtOnce()
         {
@@ -134,13 +147,8 @@ namespace GobFlashUI.Tests
             using (var radio = new Radio("127.0.0.17"))
             using (var form = new Form())
             {
-                form.Show();
-                var screen = new FeatureTestControl(control => { });
-                form.Controls.Add(screen);
+                var screen = RunFeatureTests(form, radio);
                 var verdict = Wait.Field<Label>(screen, "lblFinalStatus");
-
-                screen.TestRadio(radio.Info());
-                Wait.Until(() => verdict.Visible, 20);
                 Assert.Equal(Resources.FTA_FINAL_STATUS_ALL_RIGHT, verdict.Text);
 
                 Wait.Field<CustomButtom>(screen, "btnRefresh").PerformClick();

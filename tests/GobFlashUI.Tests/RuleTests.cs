@@ -103,14 +103,8 @@ namespace GobFlashUI.Tests
             using (var radio = new Radio(address, settings))
             using (var form = new Form())
             {
-                form.Show();
-                var screen = new FeatureTestControl(control => { });
-                form.Controls.Add(screen);
-                var verdict = Wait.Field<Label>(screen, "lblFinalStatus");
+                var verdict = Wait.Field<Label>(JobTests.RunFeatureTests(form, radio), "lblFinalStatus");
 
-                screen.TestRadio(radio.Info());
-
-                Wait.Until(() => verdict.Visible, 20);
                 Assert.Equal(passes ? Resources.FTA_FINAL_STATUS_ALL_RIGHT : Resources.FTA_FINAL_STATUS_FAIL, verdict.Text);
                 Assert.True(path == null ? radio.Printed("Data ") == 0 : radio.Printed(path) > 0);
             }
