@@ -272,8 +272,8 @@ namespace GobFlashUI.View
         {
             try
             {
-                if (lblNoRadiosDetected.InvokeRequired)
-                    lblNoRadiosDetected.Invoke((Action)(() => { this.SetNoRadiosDetectedVisible(detected); }));
+                if (InvokeRequired)
+                    Invoke((Action)(() => { this.SetNoRadiosDetectedVisible(detected); }));
                 else
                 {
                     lblNoRadiosDetected.Visible = detected;

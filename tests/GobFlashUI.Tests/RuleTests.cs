@@ -27,6 +27,15 @@ namespace GobFlashUI.Tests
 
                 Assert.Empty(JobTests.RadioList(screen).Items);
                 Assert.True(Wait.Field<Label>(Wait.Field<RadiosControl>(screen, "radiosControl1"), "lblNoRadiosDetected").Visible);
+
+                // The label shown from the detection thread must not stop the next refresh.
+                using (new Radio("127.0.0.39", "--id", "139"))
+                {
+                    var refresh = Wait.Field<CustomButtom>(screen, "btnRefresh");
+                    refresh.PerformClick();
+                    Wait.Until(() => refresh.Enabled && JobTests.RadioList(screen).Items.Count == 1, 20);
+                    Assert.Equal("139", JobTests.RadioList(screen).Items[0].Text);
+                }
             }
         }
 
