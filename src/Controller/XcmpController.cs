@@ -928,8 +928,8 @@ namespace GOBFlashUI.Controller
             if (msg.Result == ResultCodes.Ok)
             {
                 ResetDevice();
-                Disconnect();
             }
+            Disconnect();
         }
     }
 }

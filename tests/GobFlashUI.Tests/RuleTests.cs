@@ -73,6 +73,24 @@ namespace GobFlashUI.Tests
             }
         }
 
+        [Fact]
+        public void ForceBootMode_AfterARefusedForce_GoesToTheNextRadio()
+        {
+            using (var refusing = new Radio("127.0.0.41", "--app", "none"))
+            using (var radio = new Radio("127.0.0.42", "--app", "thirdparty"))
+            {
+                XcmpController.Instance.ForceBootMode(GobFunction.FUNC_FORCE_BOOT, refusing.Info(), new StatusLog().Callback);
+                refusing.WaitForLine("FUNC_FORCE_BOOT: no board");
+                Thread.Sleep(500);
+
+                XcmpController.Instance.ForceBootMode(GobFunction.FUNC_FORCE_BOOT, radio.Info(), new StatusLog().Callback);
+
+                radio.WaitForLine("board restarted");
+                Assert.Equal(StartVectorAddress.GOBMotorolaApp, radio.Info().GOBActiveApp);
+                Assert.Equal(1, refusing.Printed("FUNC_FORCE_BOOT"));
+            }
+        }
+
         [Theory]
         [InlineData("bad record", Status.FlashFail)]
         [InlineData("cancel", Status.FlashCancel)]
