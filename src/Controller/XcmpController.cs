@@ -97,6 +97,9 @@ namespace GOBFlashUI.Controller
                 // Cleared so that a cancel from an earlier run does not stop DetectRadio at once.
                 // ForceBootMode, UpdateBeginAddress and StartGOBFeatureTest do the same.
                 _resumeFlash = resumeflash.ok;
+                // A failure or timeout that came after an earlier flash thread had ended must not
+                // release this flash's first chunk.
+                _resetEvent.Reset();
 
                 UpdateStatus(Status.CheckingBeginAddress);
                 _nextAction = Status.CheckingBeginAddress;
@@ -134,6 +137,7 @@ namespace GOBFlashUI.Controller
             }
             catch (Exception)
             {
+                UpdateStatus(Status.ConnectionFail);
             }
         }
 
@@ -151,6 +155,7 @@ namespace GOBFlashUI.Controller
             }
             catch (Exception)
             {
+                UpdateStatus(Status.ConnectionFail);
             }
         }
 
@@ -206,10 +211,13 @@ namespace GOBFlashUI.Controller
             if (_transactionTimer != null)
                 _transactionTimer.Dispose();
 
-            _transactionTimer = new Timer(param =>
+            Timer timer = null;
+            _transactionTimer = timer = new Timer(param =>
             {
-                _transactionTimer.Dispose();
-                _transactionTimer = null;
+                timer.Dispose();
+                // A reply handler may have dropped or replaced this timer as it fired.
+                if (Interlocked.CompareExchange(ref _transactionTimer, null, timer) != timer)
+                    return;
 
                 Disconnect();
                 UpdateStatus(status);
@@ -402,10 +410,13 @@ namespace GOBFlashUI.Controller
 
             // Per-session watchdog. If it expires while flashing, FlashFail is set and _resetEvent
             // is released so the flash thread stops instead of blocking on the next chunk.
-            _transactionTimer = new Timer(param =>
+            Timer timer = null;
+            _transactionTimer = timer = new Timer(param =>
             {
-                _transactionTimer.Dispose();
-                _transactionTimer = null;
+                timer.Dispose();
+                // A reply handler may have dropped or replaced this timer as it fired.
+                if (Interlocked.CompareExchange(ref _transactionTimer, null, timer) != timer)
+                    return;
 
                 if (_nextAction == Status.FlashingRadio)
                 {

@@ -218,7 +218,7 @@ namespace GobFlashUI.View
                 {
                     foreach (ListViewItem item in lvRadios.Items)
                     {
-                        if ((item.Text.Equals(m_selectedRadio.radio.SerialNumber)) && (item.Selected == true))
+                        if ((item.ToolTipText.Equals(m_selectedRadio.radio.SerialNumber)) && (item.Selected == true))
                         {
                             item.Tag = radio;
                         }
@@ -332,9 +332,8 @@ namespace GobFlashUI.View
         {
             if (InvokeRequired)
             {
-                // BeginInvoke does not wait. A worker that calls this method can therefore clear
-                // m_radioaccesing before the queued call runs. With a blocking Invoke, the queued
-                // call would still see the flag set and do nothing.
+                // BeginInvoke does not wait. The workers call this method only after they have
+                // cleared m_radioaccesing, so the queued call is not refused.
                 BeginInvoke((Action)(() => { ForceBootModeRadio(); }));
                 return;
             }
@@ -359,6 +358,7 @@ namespace GobFlashUI.View
                             m_threadSwitchAddress = new Thread(() =>
                             {
                                 bool bwaitRadioUpdate = false;
+                                bool bforceAgain = false;
                                 try
                                 {
                                     XcmpController.Instance.ForceBootMode(GobFunction.FUNC_FORCE_BOOT, m_selectedRadio.radio, UpdateStatus);
@@ -380,7 +380,7 @@ namespace GobFlashUI.View
                                         && (this.m_retry_force <m_retry_limit_force))
                                     {
                                         this.m_retry_force++;
-                                        this.ForceBootModeRadio();
+                                        bforceAgain = true;
                                     }
                                     else
                                     {
@@ -413,8 +413,11 @@ namespace GobFlashUI.View
                                 }
 
                                 // The flag is cleared last, after reporting, so no selection can
-                                // start new work while results are still being shown.
+                                // start new work while results are still being shown. A retry
+                                // starts only then.
                                 m_radioaccesing = false;
+                                if (bforceAgain)
+                                    this.ForceBootModeRadio();
                             });
                             m_threadSwitchAddress.Start();
                         }
@@ -516,6 +519,7 @@ namespace GobFlashUI.View
                             m_threadSwitchAddress = new Thread(() =>
                         {
                             bool bwaitRadioUpdate = false;
+                            bool bforce = false;
                             bwaitRadioUpdate = UpdateRadioSelected(m_retry_limit_check);
 
                             if (OnCheckBootloaderPanelVisible != null)
@@ -524,12 +528,11 @@ namespace GobFlashUI.View
                             if (m_radioaccesing == true)
                             {
 
-                                // A failed poll or a changed state falls back to forcing.
-                                // BeginInvoke inside ForceBootModeRadio lets it start after the
-                                // flag below is cleared.
+                                // A failed poll or a changed state falls back to forcing, which
+                                // starts once the flag below is cleared.
                                 if (!bwaitRadioUpdate || (m_selectedRadio.radio.GOBActiveApp != StartVectorAddress.GOBMotorolaApp))
                                 {
-                                    ForceBootModeRadio();
+                                    bforce = true;
                                 }
                                 else
                                 {
@@ -543,6 +546,8 @@ namespace GobFlashUI.View
                             }
 
                             m_radioaccesing = false;
+                            if (bforce)
+                                ForceBootModeRadio();
                         });
                             m_threadSwitchAddress.Start();
                         }

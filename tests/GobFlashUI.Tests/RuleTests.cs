@@ -91,6 +91,20 @@ namespace GobFlashUI.Tests
             }
         }
 
+        [Fact]
+        public void ForceBootModeAndUpdateBeginAddress_ReportARadioThatCannotBeReached()
+        {
+            var radio = new Radio("127.0.0.43");
+            var info = radio.Info();
+            radio.Dispose();
+            var log = new StatusLog();
+
+            XcmpController.Instance.ForceBootMode(GobFunction.FUNC_FORCE_BOOT, info, log.Callback);
+            XcmpController.Instance.UpdateBeginAddress(StartVectorAddress.GOBMotorolaApp, info, log.Callback);
+
+            Assert.Equal(2, log.Count(Status.ConnectionFail));
+        }
+
         [Theory]
         [InlineData("bad record", Status.FlashFail)]
         [InlineData("cancel", Status.FlashCancel)]
@@ -116,6 +130,36 @@ namespace GobFlashUI.Tests
                 Assert.Equal(0, radio.Printed("Start vector"));
                 Assert.Equal(0, log.Count(Status.EndFlashingRadio));
                 Assert.Equal(fault == "bad record" ? 1 : 0, log.Count(Status.SendingHEXFile));
+            }
+            File.Delete(file);
+        }
+
+        [Fact]
+        public void Flash_AfterARadioLostAsItsFlashEnded_WaitsForTheAnswerToEachChunk()
+        {
+            var file = Path.GetTempFileName();
+            var lines = File.ReadAllLines(JobTests.FtaFile);
+            lines[2] = lines[2].Substring(0, lines[2].Length - 2) + "00";
+            File.WriteAllLines(file, lines);
+
+            using (var lost = new Radio("127.0.0.44"))
+            using (var radio = new Radio("127.0.0.45"))
+            {
+                var log = new StatusLog(status =>
+                {
+                    if (status == Status.FlashingRadio)
+                        XcmpController.Instance.FlashContinue(true);
+                    if (status == Status.EndFlashingRadio)
+                        lost.Dispose();
+                });
+                XcmpController.Instance.Flash(lost.Info(), JobTests.FtaFile, AppType.ThirdPart, log.Callback);
+                log.WaitFor(Status.SessionExpired, 30);
+
+                XcmpController.Instance.Flash(radio.Info(), file, AppType.ThirdPart, log.Callback);
+
+                log.WaitFor(Status.FlashFail, 20);
+                Thread.Sleep(500);
+                Assert.Equal(1, radio.Printed("Flash data"));
             }
             File.Delete(file);
         }

@@ -166,6 +166,8 @@ namespace GobFlashUI.View.Controls
                      {
                         try
                         {
+                           // The screen ends the run as failed and gives the buttons back.
+                           BeginInvoke( (MethodInvoker)RadioFailure );
                            System.Threading.Thread.CurrentThread.IsBackground = false;
                            System.Threading.Thread.CurrentThread.Abort();
                         }

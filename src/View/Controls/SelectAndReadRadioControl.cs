@@ -634,7 +634,7 @@ namespace GobFlashUI.View.Controls
 		{
 			if (this.ofdHex.ShowDialog(this) == DialogResult.OK)
 			{
-				if (!this.ofdHex.FileName.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING))
+				if (!this.ofdHex.FileName.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase))
 				{
 					MessageBox.Show(this, Resources.ERROR_INVALID_FILE_EXTENSION, Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
 					// After a rejected file the dialog reopens by calling this handler again, so
@@ -665,7 +665,7 @@ namespace GobFlashUI.View.Controls
 			this.btnBrowse.Enabled = sender.Equals(this.rbFlash3rdPartyApp);
 			// With third-party flash selected, OK needs a path with the hex extension; the other
 			// options enable it unconditionally.
-			this.btnOk.Enabled = (!sender.Equals(this.rbFlash3rdPartyApp) ? true : this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING));
+			this.btnOk.Enabled = (!sender.Equals(this.rbFlash3rdPartyApp) ? true : this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase));
 			if (this.rbUpdateBootloader.Checked)
 			{
 				this.controlTips.SetToolTip(this.btnOk, Resources.TIP_EXECUTES_BOOTLOADER_UPDATE);
@@ -716,7 +716,7 @@ namespace GobFlashUI.View.Controls
 		{
 			// OK needs the hex extension, an existing file, and at least one line; the file is
 			// read again on every keystroke.
-			this.btnOk.Enabled = (!this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING) || !File.Exists(this.tbFwFile.Text) ? false : File.ReadAllLines(this.tbFwFile.Text).Length > 0);
+			this.btnOk.Enabled = (!this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase) || !File.Exists(this.tbFwFile.Text) ? false : File.ReadAllLines(this.tbFwFile.Text).Length > 0);
 		}
 	}
 }

@@ -273,7 +273,9 @@ namespace GobFlashUI.View.Controls
                         // is then cleared, and the second stage starts on the same screen.
                         if (this.m_stepFlash == stepBootloaderFlash.Fta)
                         {
-                            // This blocks the UI thread for 50 ms before the second stage begins.
+                            // The text is painted, then the UI thread is blocked for 50 ms before the
+                            // second stage begins.
+                            this.Refresh();
                             System.Threading.Thread.Sleep(50);
                             this.ResetScreenControls();
                             this.FlashRadio(this.m_radio, this.m_typeApp, this.m_filePath);
@@ -428,9 +430,10 @@ namespace GobFlashUI.View.Controls
                         this.lbfwUpdate.Text = Resources.FIRMWARE_UPDATE_THIRD_PARTY_APP;
                         this.lblFlashingRadio.Text = string.Format(Resources.FLASH_FLASHING_THE, Resources.FIRMWARE_UPDATE_THIRD_PARTY_APP);
                     }
-                    // Each SendingHEXFile status advances the bar by one step, so the maximum is
-                    // the file's line count. For example, a 1200-line file needs 1200 steps to
-                    // fill the bar.
+                    // The controller reports one SendingHEXFile status for each chunk of ten
+                    // lines, and each advances the bar by the default step of 10, so the maximum is
+                    // the file's line count. For example, a 1200-line file fills the bar after 120
+                    // statuses.
                     this.progressBar.Maximum = File.ReadAllLines(array[0]).Length;
                     this.progressBar.Minimum = 0;
                     this.progressBar.Value = 0;
