@@ -194,7 +194,7 @@ namespace GOBFlashUI.Controller
         {
             // true resumes a waiting flash; false cancels it and also stops any DetectRadio retry
             // loop.
-            _resumeFlash = (resumeflash)(value?resumeflash.ok:resumeflash.cancel);
+            _resumeFlash = value?resumeflash.ok:resumeflash.cancel;
         }
 
         public ushort GetGobAddress(RadioInfo radio)
@@ -302,7 +302,7 @@ namespace GOBFlashUI.Controller
                 _transactionTimer.Change(timeout, Timeout.Infinite);
 
             string value;
-            var msg = ((XcmpVersionInfoReply)message);
+            var msg = (XcmpVersionInfoReply)message;
 
             if (msg.Result == ResultCodes.Ok)
                 value = msg.Value;
@@ -857,7 +857,7 @@ namespace GOBFlashUI.Controller
                             RadioInfoController.Instance.GetGobAddress(_radio.SysmapArray));
                     }
                     else
-                        ResquestSetBeginAddress(msg);
+                        RequestSetBeginAddress(msg);
                 }
                 
                 // After the CheckingBeginAddress branch above, _nextAction is unchanged, so none
@@ -866,7 +866,7 @@ namespace GOBFlashUI.Controller
                     StartFlashRadioThread(msg);
                 else
                     if (_nextAction == Status.UpdateBeginAddressOnly)
-                        ResquestSetBeginAddress(msg);
+                        RequestSetBeginAddress(msg);
                     else
                         if (_nextAction == Status.BeginFactoryTest)
                             RequestBeginFactoryTest(msg);
@@ -911,7 +911,7 @@ namespace GOBFlashUI.Controller
             flashThread.Start();
         }
 
-        private void ResquestSetBeginAddress(XcmpDataReply msg)
+        private void RequestSetBeginAddress(XcmpDataReply msg)
         {
             _xcmp.DataTransfer.SendXcmpDataBroadcast(DataSessionState.DataBroadcast, msg.SessionID,
                 GobFlashMessageType.FlashEnd, RadioInfoController.Instance.GetGobAddress(_radio.SysmapArray), 
