@@ -20,7 +20,7 @@ namespace GobFlashUI.View
         /// Longest wait for radio detection before it is reported as no radios.
         /// </summary>
         private int m_time_ms_thread = 50000;
-        private bool m_set_resfrehing = true;
+        private bool m_set_refreshing = true;
 
         [global::System.Runtime.InteropServices.DllImport("user32.dll")]
         public static extern int SendMessage(IntPtr hWnd, int msg, IntPtr wParam, IntPtr lParam);
@@ -87,7 +87,7 @@ namespace GobFlashUI.View
             InitializeComponent();
             // This must follow InitializeComponent, because lvRadios is created there and reading
             // its Handle creates the native window.
-            ListViewItem_SetSpacing(lvRadios, 85, 85); ;
+            ListViewItem_SetSpacing(lvRadios, 85, 85);
         }
 
         private void lvRadios_SelectedIndexChanged(object sender, EventArgs e)
@@ -187,7 +187,7 @@ namespace GobFlashUI.View
         {
             // The worker sets this only after GetRadiosInfo returns. If it is still false once
             // Join gives up, null is returned, which RadiosDetected shows as no radios.
-            bool timerExpired = false;
+            bool detectionDone = false;
             ICollection<Mototrbo.RadioInfo> radios = null;
 
             SetNoRadiosDetectedVisible(false);
@@ -195,14 +195,14 @@ namespace GobFlashUI.View
             m_detectingRadiosThread = new Thread(() =>
             {
                 radios = XcmpController.Instance.GetRadiosInfo();
-                timerExpired = true;
+                detectionDone = true;
             });
             m_detectingRadiosThread.Start();
 
             // Blocks the calling worker for at most miliseconds, which is 50 s with
             // m_time_ms_thread.
             m_detectingRadiosThread.Join(miliseconds);
-            if (timerExpired == false)
+            if (detectionDone == false)
                 return null; //thread timer expired
 
             return radios;
@@ -230,7 +230,7 @@ namespace GobFlashUI.View
 
         /// <summary>
         /// Polls the selected radio up to limit times, sleeping m_time_ms_sleep after each try. It
-        /// returns true as soon as the radio is in the bootloader and false at once on FUNC_APP. It
+        /// returns true as soon as the radio is in the bootloader and false at once on GOBThirdPartyApp. It
         /// also returns false when the limit runs out or m_radioaccesing is cleared. An exception
         /// counts as a used try.
         /// </summary>
@@ -268,15 +268,15 @@ namespace GobFlashUI.View
             return false;
         }
 
-        private void SetNoRadiosDetectedVisible(bool detected)
+        private void SetNoRadiosDetectedVisible(bool visible)
         {
             try
             {
                 if (InvokeRequired)
-                    Invoke((Action)(() => { this.SetNoRadiosDetectedVisible(detected); }));
+                    Invoke((Action)(() => { this.SetNoRadiosDetectedVisible(visible); }));
                 else
                 {
-                    lblNoRadiosDetected.Visible = detected;
+                    lblNoRadiosDetected.Visible = visible;
                 }
             }
             catch (Exception) { }
@@ -374,7 +374,7 @@ namespace GobFlashUI.View
                                 if (this.m_radioaccesing == true)
                                 {
                                     // Force is retried only while the radio still reports
-                                    // FUNC_APP, up to m_retry_limit_force extra times. With a
+                                    // GOBThirdPartyApp, up to m_retry_limit_force extra times. With a
                                     // limit of 2, that is three force attempts in all.
                                     if ((!bwaitRadioUpdate) && (m_selectedRadio.radio.GOBActiveApp == StartVectorAddress.GOBThirdPartyApp)
                                         && (this.m_retry_force <m_retry_limit_force))
@@ -390,7 +390,7 @@ namespace GobFlashUI.View
                                         {
                                             if (OnCheckBootloaderPanelVisible != null)
                                             {
-                                                // A radio still in FUNC_APP after the retries gets
+                                                // A radio still in GOBThirdPartyApp after the retries gets
                                                 // the third-party app message. Any other
                                                 // non-bootloader state gets the connection failure
                                                 // message.
@@ -581,8 +581,8 @@ namespace GobFlashUI.View
                 m_selectedRadio = null;
                 lvRadios.Items.Clear();
                 m_retry_force = 0;
-                m_refreshing = m_set_resfrehing;
-                m_set_resfrehing = true;
+                m_refreshing = m_set_refreshing;
+                m_set_refreshing = true;
 
                 // Set during detection so selection-triggered checks are refused until
                 // RadiosDetected clears it.
