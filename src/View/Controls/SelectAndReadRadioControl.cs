@@ -531,7 +531,7 @@ namespace GobFlashUI.View.Controls
 
 		private bool ValidateFile(string filePath)
 		{
-			bool flag = false;
+			bool valid = false;
 			if (!File.Exists(filePath))
 			{
 				MessageBox.Show(this, string.Format(Resources.ERROR_FILE_NOT_FOUND, filePath), Resources.APPLICATION_NAME, MessageBoxButtons.OK, MessageBoxIcon.Hand);
@@ -542,9 +542,9 @@ namespace GobFlashUI.View.Controls
 			}
 			else
 			{
-				flag = true;
+				valid = true;
 			}
-			return flag;
+			return valid;
 		}
 
 		private void btnOk_Click(object sender, EventArgs e)
@@ -556,13 +556,13 @@ namespace GobFlashUI.View.Controls
 				{
 					// An empty work-folder resource means the files are looked up beside the
 					// executable itself.
-					string str = (!string.IsNullOrEmpty(Resources.PATH_DIR_WORK) ? Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Resources.PATH_DIR_WORK) : Path.GetDirectoryName(Application.ExecutablePath));
-					if (this.ValidateFile(Path.Combine(str, Resources.FILENAME_BOOTLOADER)) && this.ValidateFile(Path.Combine(str, Resources.FILENAME_FTA)))
+					string workFolder = (!string.IsNullOrEmpty(Resources.PATH_DIR_WORK) ? Path.Combine(Path.GetDirectoryName(Application.ExecutablePath), Resources.PATH_DIR_WORK) : Path.GetDirectoryName(Application.ExecutablePath));
+					if (this.ValidateFile(Path.Combine(workFolder, Resources.FILENAME_BOOTLOADER)) && this.ValidateFile(Path.Combine(workFolder, Resources.FILENAME_FTA)))
 					{
 						this.m_UpdateRadioControl.ShowControl();
 						// Both file paths travel as one comma-joined string, so neither path may
 						// contain a comma.
-						this.m_UpdateRadioControl.FlashRadio(this.radiosControl1.SelectedRadio, AppType.GobBootLoader, string.Concat(Path.Combine(str, Resources.FILENAME_BOOTLOADER), ",", Path.Combine(str, Resources.FILENAME_FTA)));
+						this.m_UpdateRadioControl.FlashRadio(this.radiosControl1.SelectedRadio, AppType.GobBootLoader, string.Concat(Path.Combine(workFolder, Resources.FILENAME_BOOTLOADER), ",", Path.Combine(workFolder, Resources.FILENAME_FTA)));
 						// Switching back to feature tests after starting a flash means returning
 						// to this screen never leaves a flash option armed.
 						this.rbFeatureTests.Checked = true;
@@ -614,7 +614,7 @@ namespace GobFlashUI.View.Controls
 			// Bootloader update is enabled only when the configured version is newer than the
 			// radio's; while the detecting panel is shown it stays disabled whatever the versions
 			// say.
-			this.rbUpdateBootloader.Enabled = (!this.pnlDetectingRadios.Visible ? this.CheckVersionToUpdate(radio.GobFWVer, this.BootloaderVersion) : false);
+			this.rbUpdateBootloader.Enabled = !this.pnlDetectingRadios.Visible && this.CheckVersionToUpdate(radio.GobFWVer, this.BootloaderVersion);
 			this.controlTips.SetToolTip(this.rbUpdateBootloader, (this.rbUpdateBootloader.Enabled ? Resources.TIP_SELECTS_BOOTLOADER_UPDATE : Resources.TIP_BOOTLOADER_IS_UPDATE));
 		}
 
@@ -665,7 +665,7 @@ namespace GobFlashUI.View.Controls
 			this.btnBrowse.Enabled = sender.Equals(this.rbFlash3rdPartyApp);
 			// With third-party flash selected, OK needs a path with the hex extension; the other
 			// options enable it unconditionally.
-			this.btnOk.Enabled = (!sender.Equals(this.rbFlash3rdPartyApp) ? true : this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase));
+			this.btnOk.Enabled = !sender.Equals(this.rbFlash3rdPartyApp) || this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase);
 			if (this.rbUpdateBootloader.Checked)
 			{
 				this.controlTips.SetToolTip(this.btnOk, Resources.TIP_EXECUTES_BOOTLOADER_UPDATE);
@@ -716,7 +716,7 @@ namespace GobFlashUI.View.Controls
 		{
 			// OK needs the hex extension, an existing file, and at least one line; the file is
 			// read again on every keystroke.
-			this.btnOk.Enabled = (!this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase) || !File.Exists(this.tbFwFile.Text) ? false : File.ReadAllLines(this.tbFwFile.Text).Length > 0);
+			this.btnOk.Enabled = this.tbFwFile.Text.EndsWith(Resources.OPEN_HEX_FILE_EXTENSION_STRING, StringComparison.OrdinalIgnoreCase) && File.Exists(this.tbFwFile.Text) && File.ReadAllLines(this.tbFwFile.Text).Length > 0;
 		}
 	}
 }
