@@ -10,11 +10,11 @@ namespace GobFlashUI.View.Controls
     public class UpdateRadioControl : UserControlBase
     {
         private Mototrbo.RadioInfo m_radio;
-        private Mototrbo.RadioInfo m_radio1;
+        private Mototrbo.RadioInfo m_stageRadio;
         private AppType m_typeApp;
-        private AppType m_typeApp1;
+        private AppType m_stageTypeApp;
         private string m_filePath;
-        private string m_filePath1;
+        private string m_stageFilePath;
         private Color m_foreColorSucess;
         private stepBootloaderFlash m_stepFlash;
         /// <summary>
@@ -149,7 +149,7 @@ namespace GobFlashUI.View.Controls
                     // and a 231-wide label, Left becomes (556 - 231) / 2 = 162.
                     this.lblSuccess.Left = (base.ClientSize.Width - this.lblSuccess.Width) / 2;
                     this.lblSuccess.Visible = true;
-                    // m_typeApp stays Bootloader during the first stage too, so this label also
+                    // m_typeApp stays GobBootLoader during the first stage too, so this label also
                     // appears briefly after that stage until the screen is reset.
                     if (this.m_typeApp == AppType.GobBootLoader)
                     {
@@ -296,7 +296,7 @@ namespace GobFlashUI.View.Controls
                             if (dialogResult == DialogResult.Retry)
                             {
                                 this.ResetScreenControls();
-                                this.Flash(this.m_radio1, this.m_typeApp1, this.m_filePath1);
+                                this.Flash(this.m_stageRadio, this.m_stageTypeApp, this.m_stageFilePath);
                             }
                             else if (dialogResult == DialogResult.Cancel)
                             {
@@ -363,9 +363,9 @@ namespace GobFlashUI.View.Controls
                 // These keep the arguments actually passed to the controller, after any
                 // substitution for the first stage. A Retry after RadioNotDetectedError repeats
                 // exactly that stage, not the whole two-stage sequence.
-                this.m_radio1 = radio;
-                this.m_typeApp1 = type;
-                this.m_filePath1 = filePath;
+                this.m_stageRadio = radio;
+                this.m_stageTypeApp = type;
+                this.m_stageFilePath = filePath;
                 XcmpController.Instance.Flash(radio, filePath, type, new XcmpController.UpdateStatusDelegate(this.UpdateStatus));
             }
         }
@@ -383,7 +383,7 @@ namespace GobFlashUI.View.Controls
             {
                 try
                 {
-                    string[] array = filePath.Split(new string[]
+                    string[] filePaths = filePath.Split(new string[]
                     {
                         ","
                     }, StringSplitOptions.RemoveEmptyEntries);
@@ -416,7 +416,7 @@ namespace GobFlashUI.View.Controls
                             // Bootloader path in the first entry waits for the second pass. A
                             // Bootloader request with only one entry throws here and ends in the
                             // Error display.
-                            array[0] = array[1];
+                            filePaths[0] = filePaths[1];
                             type = AppType.ThirdPart;
                         }
                         else if (this.m_stepFlash == stepBootloaderFlash.Fta)
@@ -434,10 +434,10 @@ namespace GobFlashUI.View.Controls
                     // lines, and each advances the bar by the default step of 10, so the maximum is
                     // the file's line count. For example, a 1200-line file fills the bar after 120
                     // statuses.
-                    this.progressBar.Maximum = File.ReadAllLines(array[0]).Length;
+                    this.progressBar.Maximum = File.ReadAllLines(filePaths[0]).Length;
                     this.progressBar.Minimum = 0;
                     this.progressBar.Value = 0;
-                    this.Flash(radio, type, array[0]);
+                    this.Flash(radio, type, filePaths[0]);
                 }
                 catch (Exception ex)
                 {
